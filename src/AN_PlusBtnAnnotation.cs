@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum AN_PlusBtnAnnotation {
+
+	/// <summary>
+	/// ANNOTATION_NONE is 0, so an unset field means no annotation.
+	/// </summary>
+	ANNOTATION_NONE ,
+	ANNOTATION_BUBBLE,
+	ANNOTATION_INLINE,
+}
