@@ -716,6 +716,7 @@ public class GamePlay : MonoBehaviour {
 					backGround_Black.SetActive(false);
 					team_BtnObj.SetActive(true);
 					OnOffTimeBar ();
+					isGamePlay = true;
 					TakeInitialSquad ();
 				}
 			}else{
