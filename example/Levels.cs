@@ -100,7 +100,6 @@ public static class Levels
 			Audio music = Widget<Audio> ("Audio");
 			music.bgmPlayer = music.gameObject.AddComponent<AudioSource> ();
 			music.bgmStart = new AudioClip { name = "bgmStart" };
-			music.bgmPlayerGame = new AudioClip { name = "bgmPlayerGame" };
 			music.trigger = new AudioClip { name = "trigger" };
 			music.goal = new AudioClip { name = "goal" };
 			music.foul = new AudioClip { name = "foul" };
@@ -108,7 +107,7 @@ public static class Levels
 		Widget<AndroidAdMobBannerInterstitial2> ("Banner");
 
 		gp.allBall = Make ("allBall");
-		gp.ballAdmin = Body ("ball", gp.allBall, "Ball");
+		gp.ballAdmin = Body ("ball", gp.allBall);
 		gp.ballAdmin.AddComponent<BallAdmin> ().shadow = Make ("shadow", gp.ballAdmin);
 		gp.posDefaultBallAdmin = Make ("kickOffSpot").transform;
 		gp.play = new Play { itemPlayer1 = new GameObject[5], itemPlayer2 = new GameObject[5] };
@@ -173,7 +172,7 @@ public static class Levels
 		return tween.gameObject;
 	}
 
-	static GameObject Body (string name, GameObject parent, string tag)
+	static GameObject Body (string name, GameObject parent, string tag = "Untagged")
 	{
 		GameObject body = Make (name, parent, 0, 0, tag);
 		body.AddComponent<Rigidbody2D> ().drag = 1.2f;

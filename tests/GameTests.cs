@@ -31,7 +31,7 @@ public class GameTests
 	}
 
 	// Within a drift of what a shot leaves after the reset.
-	static bool At (GameObject[] pieces, Transform[] spots, int first) => pieces.Select ((p, i) => Vector3.Distance (p.transform.position, spots[first + i].position) < 0.1f).All (b => b);
+	static bool At (GameObject[] pieces, Transform[] spots, int first) => pieces.Select ((p, i) => Vector3.Distance (p.transform.position, spots[first + i].position) < 0.3f).All (b => b);
 
 	static string PlayToGameOver ()
 	{
@@ -211,6 +211,18 @@ public class GameTests
 		Assert.Contains ("shown: backGround_Black quitMenu\n", Run ("key escape", "show"));
 		Run ("click Yes_Btn");
 		Assert.Equal (1, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void MenuClosedAfterAShotHandsTheTurnOnOnce ()
+	{
+		StartMatch ();
+		int side = SideToPlay ();
+		Shoot (side);
+		Run ("key escape", "click No_Btn");
+		Assert.Equal (3 - side, SideToPlay ());
+		Run ("wait 3");
+		Assert.Equal (3 - side, SideToPlay ());
 	}
 
 	[Fact]

@@ -111,12 +111,7 @@ namespace UnityEngine
 
 		public void StartCoroutine (string methodName)
 		{
-			StartCoroutine ((IEnumerator)Method (methodName).Invoke (this, BindingFlags.DoNotWrapExceptions, null, null, null));
-		}
-
-		public void StartCoroutine (IEnumerator routine)
-		{
-			Step (new Routine { body = routine });
+			Step (new Routine { body = (IEnumerator)Method (methodName).Invoke (this, BindingFlags.DoNotWrapExceptions, null, null, null) });
 		}
 
 		void Step (Routine routine)

@@ -42,8 +42,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp (t, 0, 1);
-
-		public override string ToString () => "(" + Vector2.Format (x) + ", " + Vector2.Format (y) + ", " + Vector2.Format (z) + ")";
 	}
 
 	public struct Vector2
@@ -61,14 +59,13 @@ namespace UnityEngine
 		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y);
 		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
 
-		internal static string Format (float f) => f.ToString ("F1", CultureInfo.InvariantCulture);
+		static string Format (float f) => f.ToString ("F1", CultureInfo.InvariantCulture);
 
 		public override string ToString () => "(" + Format (x) + ", " + Format (y) + ")";
 	}
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
 	}
 
 	public record struct Rect (float x, float y, float width, float height);
