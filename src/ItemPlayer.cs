@@ -27,14 +27,13 @@ public class ItemPlayer : MonoBehaviour {
 				touchId = t.fingerId;
 			}else if (t.phase == TouchPhase.Ended && t.fingerId == touchId){
 				touchId = -1;
-				Vector3 screen = Camera.main.WorldToScreenPoint(transform.position);
-				screen.z = 0;
-				// The power is the drag's length on the screen, in pixels.
-				float power = Mathf.Clamp(Vector3.Distance(screen, t.position), GameController.intance.minPower, GameController.intance.maxPower);
 				float length = Vector3.Distance(transform.position, point);
 				if (!isClock && length > 0){
-					// Pulled back and let go: the piece flies away from the finger.
-					aim = (transform.position - point) / length * power;
+					// Pulled back and let go: the piece flies away from the finger, with the drag's
+					// length on the screen, in pixels, as power.
+					Vector3 screen = Camera.main.WorldToScreenPoint(transform.position);
+					screen.z = 0;
+					aim = (transform.position - point) / length * Mathf.Clamp(Vector3.Distance(screen, t.position), GameController.intance.minPower, GameController.intance.maxPower);
 					isDraw = true;
 					Move();
 				}
