@@ -4,13 +4,18 @@ using System.Collections;
 public class ButtonScale : MonoBehaviour 
 {
 	public Transform selectPos;
+	bool isAtSelectPos;
 	
 	void Update () 
 	{
 		if (Mathf.Abs (transform.position.y - selectPos.position.y) <= 0.5f)
 		{
-			StartCoroutine ("DelayScale");
+			if (!isAtSelectPos)
+				StartCoroutine ("DelayScale");
+			isAtSelectPos = true;
 		}
+		else
+			isAtSelectPos = false;
 	}
 
 	IEnumerator DelayScale()

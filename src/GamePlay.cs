@@ -647,6 +647,7 @@ public class GamePlay : MonoBehaviour {
 				IsClock();
 				timePlayer1Bar.gameObject.SetActive(false);
 				timePlayer2Bar.gameObject.SetActive(true);
+				StopCoroutine("DelayMovePlayer2");
 				StartCoroutine("DelayMovePlayer2");
 			}
 		}

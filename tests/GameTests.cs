@@ -238,6 +238,10 @@ public class GameTests
 		Assert.True (Vector3.Distance (chosen.transform.position, gp.ballAdmin.transform.position) < Vector3.Distance (before, gp.ballAdmin.transform.position));
 		Run ("wait 3");
 		Assert.Equal (1, SideToPlay ());
+		// A menu opened and closed while the computer waits restarts its wait: one piece stays chosen.
+		Shoot (1);
+		Run ("wait 4", "click Setting_Btn", "click X_Setting_Menu", "wait 2.5");
+		Assert.Single (side2, p => p.select.activeSelf);
 	}
 
 	[Fact]
@@ -270,6 +274,9 @@ public class GameTests
 		StartMatch ();
 		Assert.DoesNotContain ("scale", Run ("show"));
 		Assert.Contains ("button 1 scale 1.2", Run ("click Team_Btn", "wait 0.8", "show"));
+		// Held at the menu's mark, a button grows once and stays grown.
+		GameObject.Find ("1").transform.position = gp.selectTeam1_Menu.transform.position;
+		Assert.Contains ("button 1 scale 1.2", Run ("wait 0.6", "show"));
 	}
 
 	[Fact]

@@ -105,13 +105,19 @@ namespace UnityEngine
 
 		class Routine
 		{
+			public string name;
 			public IEnumerator body;
 			public float resumeAt;
 		}
 
 		public void StartCoroutine (string methodName)
 		{
-			Step (new Routine { body = (IEnumerator)Method (methodName).Invoke (this, BindingFlags.DoNotWrapExceptions, null, null, null) });
+			Step (new Routine { name = methodName, body = (IEnumerator)Method (methodName).Invoke (this, BindingFlags.DoNotWrapExceptions, null, null, null) });
+		}
+
+		public void StopCoroutine (string methodName)
+		{
+			routines.RemoveAll (r => r.name == methodName);
 		}
 
 		void Step (Routine routine)
@@ -127,7 +133,7 @@ namespace UnityEngine
 		internal void Resume ()
 		{
 			if (!gameObject.activeInHierarchy) routines.Clear ();
-			foreach (Routine routine in routines.Where (r => r.resumeAt <= Application.clock).ToList ()) Step (routine);
+			foreach (Routine routine in routines.Where (r => r.resumeAt <= Application.clock).ToList ()) if (routines.Contains (routine)) Step (routine);
 		}
 
 		MethodInfo Method (string name) => GetType ().GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
