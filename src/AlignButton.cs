@@ -5,10 +5,10 @@ public class AlignButton : MonoBehaviour {
 	public void SelectTeam() {
 
 		// The button's object name is the formation id; only "1" to "14" select one.
-		Alignn(this.transform.name);
+		Align(this.transform.name);
 	}
 
-	private void Alignn(string alignText) {
+	private void Align(string alignText) {
 
 		// Before play, the first pick opens the second side's menu and the second pick starts the
 		// match.

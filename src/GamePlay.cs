@@ -834,17 +834,17 @@ public class GamePlay : MonoBehaviour {
 			if(!isOneGoal){
 				timePlayStartTurn += Time.deltaTime;
 				
-				float getPower = (gc.timeOf1Turn - timePlayStartTurn) / gc.timeOf1Turn;
+				float timeLeft = (gc.timeOf1Turn - timePlayStartTurn) / gc.timeOf1Turn;
 				if (turnOfPlayer == 1){
-					timePlayer1Bar.fillAmount = getPower;
+					timePlayer1Bar.fillAmount = timeLeft;
 				}else{
-					timePlayer2Bar.fillAmount = getPower;
+					timePlayer2Bar.fillAmount = timeLeft;
 				}
-				if (getPower > 0.65){
+				if (timeLeft > 0.65){
 					timePlayer1Bar.color = Color.green;
 					timePlayer2Bar.color = Color.green;
 					
-				}else if (getPower > 0.35){
+				}else if (timeLeft > 0.35){
 					timePlayer1Bar.color = Color.yellow;
 					timePlayer2Bar.color = Color.yellow;
 				}else{

@@ -10,21 +10,21 @@ public class SelectFlagsBtn : MonoBehaviour {
 	/// </summary>
 	internal void Save(){//ステージ前に呼び出してもらって選択していない場合はランダムで選ぶ
 
-		bool ff = true;
-		bool fff = true;
+		bool noFlag1Selected = true;
+		bool noFlag2Selected = true;
 
-		GameObject[] akfff1 = GameObject.FindGameObjectsWithTag ("Flags1");
-		GameObject[] akfff2 = GameObject.FindGameObjectsWithTag ("Flags2");
-		// ff and fff stay true only while no Flags1 or Flags2 button is selected.
-		for (int ii = 0; ii < akfff1.Length; ii++) {
-			if (akfff1 [ii].GetComponent<SelectFlagsBtn> ().isSelected) {
-				ff = false;
+		GameObject[] flags1 = GameObject.FindGameObjectsWithTag ("Flags1");
+		GameObject[] flags2 = GameObject.FindGameObjectsWithTag ("Flags2");
+		// Each stays true only while no button of its tag is selected.
+		for (int i = 0; i < flags1.Length; i++) {
+			if (flags1 [i].GetComponent<SelectFlagsBtn> ().isSelected) {
+				noFlag1Selected = false;
 			}
-			if (akfff2 [ii].GetComponent<SelectFlagsBtn> ().isSelected) {
-				fff = false;
+			if (flags2 [i].GetComponent<SelectFlagsBtn> ().isSelected) {
+				noFlag2Selected = false;
 			}
 		}
-		if (ff) {
+		if (noFlag1Selected) {
 			if (transform.tag == "Flags1") {
 				// Int Random.Range excludes the top, so this stores 1 to 45.
 				PlayerPrefs.SetString("Flag1", Random.Range(1,46).ToString());
@@ -33,7 +33,7 @@ public class SelectFlagsBtn : MonoBehaviour {
 			// The saved value is this GameObject's name.
 			PlayerPrefs.SetString("Flag1", transform.name.ToString());
 		}
-		if (fff) {
+		if (noFlag2Selected) {
 			if (transform.tag == "Flags2") {
 				PlayerPrefs.SetString("Flag2", Random.Range(1,46).ToString());
 			}
@@ -43,18 +43,18 @@ public class SelectFlagsBtn : MonoBehaviour {
 	}
 
 	public void Select(){	//他のボタンを未選択にして呼び出したところを選択中にする
-		GameObject[] akfff1 = GameObject.FindGameObjectsWithTag ("Flags1");
-		GameObject[] akfff2 = GameObject.FindGameObjectsWithTag ("Flags2");
+		GameObject[] flags1 = GameObject.FindGameObjectsWithTag ("Flags1");
+		GameObject[] flags2 = GameObject.FindGameObjectsWithTag ("Flags2");
 		// Clear the whole group before marking this button, because it is in the group and would
 		// be cleared too.
-		for (int i = 0; i< akfff1.Length; i++) {
+		for (int i = 0; i< flags1.Length; i++) {
 			if(transform.tag == "Flags1"){
-			akfff1[i].GetComponent<SelectFlagsBtn>().isSelected = false;
-			akfff1[i].GetComponent<SelectFlagsBtn>().selectView.SetActive(false);
+			flags1[i].GetComponent<SelectFlagsBtn>().isSelected = false;
+			flags1[i].GetComponent<SelectFlagsBtn>().selectView.SetActive(false);
 			}
 			if(transform.tag == "Flags2"){
-				akfff2[i].GetComponent<SelectFlagsBtn>().isSelected = false;
-				akfff2[i].GetComponent<SelectFlagsBtn>().selectView.SetActive(false);
+				flags2[i].GetComponent<SelectFlagsBtn>().isSelected = false;
+				flags2[i].GetComponent<SelectFlagsBtn>().selectView.SetActive(false);
 			}
 		}
 
