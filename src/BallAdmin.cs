@@ -22,7 +22,7 @@ public class BallAdmin : MonoBehaviour
 
 	void FixRotationShadow()
 	{
-		shadow.gameObject.transform.rotation = rotation;
+		shadow.transform.rotation = rotation;
 	}
 
 	void OnTriggerEnter2D(Collider2D other)
@@ -37,7 +37,7 @@ public class BallAdmin : MonoBehaviour
 				gp.IsClock();
 				SetDefaultPlayer ();
 				gp.isOneGoal = true;
-				gp.team_BtnObj.gameObject.SetActive (false);
+				gp.team_BtnObj.SetActive (false);
 				gp.GoalPlay (2);
 				gp.teamGoal = 1;
 
@@ -50,7 +50,7 @@ public class BallAdmin : MonoBehaviour
 				SetDefaultPlayer ();
 				FoulEffect ();
 
-				gp.team_BtnObj.gameObject.SetActive (false);
+				gp.team_BtnObj.SetActive (false);
 				Audio.intance.PlayFoul ();
 				StartCoroutine ("SetCollider");
 				StartCoroutine ("DelayResetPoisition");
@@ -63,7 +63,7 @@ public class BallAdmin : MonoBehaviour
 				gp.IsClock();
 				SetDefaultPlayer ();
 				gp.isOneGoal = true;
-				gp.team_BtnObj.gameObject.SetActive (false);
+				gp.team_BtnObj.SetActive (false);
 				gp.GoalPlay (1);
 				gp.teamGoal = 2;
 				GoalEffct ();
@@ -75,7 +75,7 @@ public class BallAdmin : MonoBehaviour
 				SetDefaultPlayer ();
 				FoulEffect ();
 
-				gp.team_BtnObj.gameObject.SetActive (false);
+				gp.team_BtnObj.SetActive (false);
 				Audio.intance.PlayFoul ();
 				StartCoroutine ("SetCollider");
 				StartCoroutine ("DelayResetPoisition");

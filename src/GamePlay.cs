@@ -38,14 +38,14 @@ public class GamePlay : MonoBehaviour {
 		gc = gameObject.GetComponent<GameController>();
 		anim = gameObject.GetComponent<AnimatorDefault>();
 		if (types == Category.TwoPlayer){
-			int ran = turnOfPlayer = Random.Range(1, 3);
-			if (ran == 1){
+			turnOfPlayer = Random.Range(1, 3);
+			if (turnOfPlayer == 1){
 				for (int i = 0; i < play.itemPlayer1.Length; i++){
 					play.itemPlayer1[i].GetComponent<ItemPlayer>().select.SetActive(true);
 					play.itemPlayer1[i].GetComponent<ItemPlayer>().isClock = false;
 				}
 			}
-			if (ran == 2){
+			if (turnOfPlayer == 2){
 				for (int i = 0; i < play.itemPlayer1.Length; i++){
 					play.itemPlayer2[i].GetComponent<ItemPlayer>().select.SetActive(true);
 					play.itemPlayer2[i].GetComponent<ItemPlayer>().isClock = false;
@@ -64,11 +64,11 @@ public class GamePlay : MonoBehaviour {
 	}
 
 	void DefaultUI () {
-		flag1.GetComponent<UISprite>().spriteName = PlayerPrefs.GetString("Flag1");
-		flagOfOneTeam.GetComponent<UISprite>().spriteName = PlayerPrefs.GetString("Flag1");
-		flag2.GetComponent<UISprite>().spriteName = PlayerPrefs.GetString("Flag2");
+		flag1.spriteName = PlayerPrefs.GetString("Flag1");
+		flagOfOneTeam.spriteName = PlayerPrefs.GetString("Flag1");
+		flag2.spriteName = PlayerPrefs.GetString("Flag2");
 
-		flagOfTwoTeam.GetComponent<UISprite>().spriteName = PlayerPrefs.GetString("Flag2");
+		flagOfTwoTeam.spriteName = PlayerPrefs.GetString("Flag2");
 		timePlayer1Bar.gameObject.SetActive(false);
 		timePlayer2Bar.gameObject.SetActive(false);
 		backGround_Black.SetActive(true);
@@ -616,7 +616,7 @@ public class GamePlay : MonoBehaviour {
 
 	IEnumerator DelayChangView () {
 		yield return new WaitForSeconds(1.5f);
-		team_BtnObj.gameObject.SetActive(true);
+		team_BtnObj.SetActive(true);
 		ChangView();
 	}
 

@@ -31,14 +31,14 @@ public class SelectFlagsBtn : MonoBehaviour {
 			}
 		} else if (isSelected && transform.tag == "Flags1") {
 			// The saved value is this GameObject's name.
-			PlayerPrefs.SetString("Flag1", transform.name.ToString());
+			PlayerPrefs.SetString("Flag1", transform.name);
 		}
 		if (noFlag2Selected) {
 			if (transform.tag == "Flags2") {
 				PlayerPrefs.SetString("Flag2", Random.Range(1,46).ToString());
 			}
 		} else if (isSelected && transform.tag == "Flags2") {
-			PlayerPrefs.SetString("Flag2", transform.name.ToString());			
+			PlayerPrefs.SetString("Flag2", transform.name);			
 		}
 	}
 
